@@ -56,6 +56,10 @@ namespace ctn2xigt
         /// </summary>
         NoType,
         /// <summary>
+        /// A morpheme whose type is not known, treated as a root
+        /// </summary>
+        Unknown,
+        /// <summary>
         /// Catchall for morph types 
         /// </summary>
         Undefined
