@@ -24,8 +24,8 @@ namespace ctn2xigt
             attributes.Add(new Attribute(TYPE, "odin"));
             attributes.Add(new Attribute(ID, "n"));
             attributes.Add(new Attribute("state", "normalized"));
-            // constructNormOdinTier fills the lines first, so the cleanup below works on built
-            // text.
+            // constructNormOdinTier builds the lines, the cleanup below normalizes them, and the
+            // items are made from the normalized lines last.
             constructNormOdinTier(phrase);
 
             //collapse multiple white spaces into one
@@ -48,6 +48,13 @@ namespace ctn2xigt
             languageLine = languageLine.Trim();
             glossLine = glossLine.Trim();
             translationLine = translationLine.Trim();
+
+            // Item ids n1 to n3 are referenced by other tiers: phrases use n1 and translations use
+            // n3.
+            itemsList.Add(new OdinTierItem("L", phrase.lastLineNum - 2, languageLine, "n1"));
+            itemsList.Add(new OdinTierItem("G", phrase.lastLineNum - 1, glossLine, "n2"));
+            itemsList.Add(new OdinTierItem("T", phrase.lastLineNum, translationLine, "n3"));
+            items = itemsList;
         }
 
 
@@ -91,13 +98,6 @@ namespace ctn2xigt
             languageLine = thisLanguageLine.ToString().Trim();
             glossLine = thisGlossLine.ToString().Trim();
             translationLine = Regex.Replace(srcphrase.translation.Trim(), " +", " ");
-
-            // Item ids n1 to n3 are referenced by other tiers: phrases use n1 and translations use
-            // n3.
-            itemsList.Add(new OdinTierItem("L", srcphrase.lastLineNum - 2, languageLine, "n1"));
-            itemsList.Add(new OdinTierItem("G", srcphrase.lastLineNum - 1, glossLine, "n2"));
-            itemsList.Add(new OdinTierItem("T", srcphrase.lastLineNum, translationLine, "n3"));
-            items = itemsList;
         }
     }
 }

@@ -38,9 +38,19 @@ namespace ctn2xigt
                     numberNotImported++;
                     continue;
                 }               
-                // The tier constructors and the validators throw on misalignment, and nothing here
-                // catches that, so one bad sentence ends the whole run.
-                XigtIGT retVal = constructXigtIGT(srcIGT);
+                // The tier constructors and the validators throw on misalignment; such a sentence
+                // is skipped like the others.
+                XigtIGT retVal;
+                try
+                {
+                    retVal = constructXigtIGT(srcIGT);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e.Message);
+                    numberNotImported++;
+                    continue;
+                }
 
                 // A null here comes only from the empty language or gloss line check in
                 // constructXigtIGT.
@@ -52,8 +62,7 @@ namespace ctn2xigt
                 output.Add(retVal);
                 numberImported++;
             }
-            // Output is written only after every sentence has been processed, so a throw part way
-            // through leaves no output file.
+            // Output is written only after every sentence has been processed.
             writeXigtXML(outputFile, output);
             Console.WriteLine("Skipped {0} igts", numberNotImported);
 
@@ -349,15 +358,14 @@ namespace ctn2xigt
 
 
             string[] okWords = Regex.Replace(gw, @" +", " ").Split(' ');
+            string[] okGlossWords = Regex.Replace(mgl, @" +", " ").Split(' ');
             string[] okPOS;
             int ika;
             if (ps == null)
             {
-                // Without a ps line, every gloss position gets "NoPos". The array has one entry
-                // per gw word, so the count check below then compares gw words against gloss
-                // tokens.
-                okPOS = new string[okWords.Length];
-                for (ika = 0; ika < okWords.Length; ika++)
+                // Without a ps line, every gloss position gets "NoPos".
+                okPOS = new string[okGlossWords.Length];
+                for (ika = 0; ika < okGlossWords.Length; ika++)
                 {
                     okPOS[ika] = "NoPos";
                 }
@@ -367,7 +375,6 @@ namespace ctn2xigt
                 okPOS = Regex.Replace(ps, @" +", " ").Split(' ');
             }
 
-            string[] okGlossWords = Regex.Replace(mgl, @" +", " ").Split(' ');
             string[] okMorphemes = Regex.Replace(mph, @" +", " ").Split(' ');
 
             // POS tokens are matched one to one with the raw gloss tokens, "-" tokens included,
@@ -573,9 +580,8 @@ namespace ctn2xigt
                 }
                 else
                 {
-                    // This throws instead of returning null, so a sentence with an infix that has
-                    // no root after it ends the run instead of being skipped.
-                    throw new Exception("Expected root after infix");
+                    Console.WriteLine("Expected root after infix");
+                    return null;
                 }
             }
             while (sc.currentToken != null && sc.currentToken.tok == Token.HYPHEN)
@@ -784,7 +790,7 @@ namespace ctn2xigt
 
     /// <summary>
     /// Collects the tiers in output order and validates them when constructed. A failed validation
-    /// throws out of the constructor, and Main does not catch it.
+    /// throws out of the constructor, and Main skips that sentence.
     /// </summary>
     class XigtIGT
     {

@@ -64,5 +64,39 @@ namespace ctn2xigt.Tests
             Assert.Equal(new[] { "pro", "v" }, tier(igts[1], "w-pos", null));
             Assert.Equal(new[] { "t1[0:1]", "t1[2:7]" }, tier(igts[1], "tw", "segmentation"));
         }
+
+        [Fact]
+        public void SkipsAndCountsSentencesThatCannotBeImported()
+        {
+            string printed = run(
+                "\\gw akka\n\\mph akka\n\\mgl 1sg\n\\eng I.\n\n" +
+                "\\gw akka\n\\mph akka\n\\eng I.\n\n" +
+                "\\gw akka\n\\mph akka -a\n\\mgl 1sg -PST\n\\ps pro\n\\eng I.\n\n" +
+                "\\gw akka\n\\mph akka -a\n\\mgl 1sg\n\\eng I.\n\n" +
+                "\\gw akka\n\\mph -a khat\n\\mgl -PST go\n\\ps -gm v\n\\eng I.\n\n" +
+                "\\gw khana\n\\mph kha -n- -a\n\\mgl eat -PROG- -PST\n\\ps v -gm- -gm\n\\eng I.\n\n" +
+                "\\gw akka=ta\n\\mph akka =ta\n\\mgl 1sg =FOC\n\\ps pro =gm\n\\eng I.\n",
+                out XDocument output);
+
+            Assert.Equal(new[] { "i1" }, output.Root.Elements("igt").Select(i => (string)i.Attribute("id")));
+            Assert.Contains("Expected root after infix", printed);
+            Assert.Contains("Gloss line length is not equal", printed);
+            Assert.Contains("Skipped 6 igts", printed);
+        }
+
+        [Fact]
+        public void ParsesWordForms()
+        {
+            run("\\gw khanta khatma akka=ta\n\\mph kha -n- ta -a khat - ma akka -=ta\n\\mgl eat -PROG- root -PST go - INF 1sg -=FOC\n\\eng I.\n",
+                out XDocument output);
+            XElement igt = output.Root.Element("igt");
+
+            Assert.Equal(new[] { "kha-n-ta-a khat-ma akka=ta", "eat-PROG-root-PST go-INF 1sg=FOC" }, tier(igt, "n", null).Take(2));
+            Assert.Equal(new[] { "Root", "Infix", "Root", "Suffix", "Root", "Root", "Root", "Suffix" }, tier(igt, "m", "type"));
+            Assert.Equal(new[] { "w1[0:3]", "w1[4:5]", "w1[6:8]", "w1[9:10]", "w2[0:4]", "w2[5:7]", "w3[0:4]", "w3[5:7]" }, tier(igt, "m", "segmentation"));
+            Assert.Equal(new[] { "n2[0:3]", "n2[4:8]", "n2[9:13]", "n2[14:17]", "n2[18:20]", "n2[21:24]", "n2[25:28]", "n2[29:32]" }, tier(igt, "g", "content"));
+            Assert.Equal(new[] { "p1[0:10]", "p1[11:18]", "p1[19:26]" }, tier(igt, "w", "segmentation"));
+            Assert.Equal(new[] { "NoPOS", "NoPOS", "NoPOS" }, tier(igt, "w-pos", null));
+        }
     }
 }
