@@ -3,8 +3,8 @@ namespace ctn2xigt
     using System;
     using System.Collections.Generic;
     /// <summary>
-    /// One POS item per non-punctuation word, aligned to w1, w2 and so on in the same order
-    /// MorphemesTier numbers the words.
+    /// One POS item per non-punctuation word that has morphemes, aligned to w1, w2 and so on in
+    /// the same order MorphemesTier numbers the words.
     /// </summary>
     class POS_Tier : Tier
     {
@@ -20,7 +20,8 @@ namespace ctn2xigt
             int posIDGen = 1;
             foreach (SrcWord word in srcIGT.words)
             {
-                if (word.isPunct)
+                // A word with no morphemes has no word number in MorphemesTier.
+                if (word.isPunct || word.morphemes.Count == 0)
                 {
                     continue;
                 }

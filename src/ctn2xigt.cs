@@ -333,8 +333,17 @@ namespace ctn2xigt
             else
             {
                 // Words are built only when both the morpheme and gloss lines exist. A later tag
-                // with the same name overwrites an earlier one.
-                words = buildWords();
+                // with the same name overwrites an earlier one. A throw while building them, such
+                // as a lone "-" ending the morpheme line, skips this sentence like a null does.
+                try
+                {
+                    words = buildWords();
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e.Message);
+                    words = null;
+                }
             }
 
             this.translation = eng;
@@ -345,7 +354,7 @@ namespace ctn2xigt
         /// <summary>
         /// Returns null when the POS count differs from the gloss-token count, when glosses and
         /// morphemes differ in count once lone "-" tokens are removed, or when the morpheme line
-        /// does not parse. gw must be present, or the Replace call throws.
+        /// does not parse. Without gw every word text is "PROBLEM_IN_DATA".
         /// </summary>
         private List<SrcWord> buildWords()
         {
@@ -357,7 +366,7 @@ namespace ctn2xigt
 
 
 
-            string[] okWords = Regex.Replace(gw, @" +", " ").Split(' ');
+            string[] okWords = gw == null ? new string[0] : Regex.Replace(gw, @" +", " ").Split(' ');
             string[] okGlossWords = Regex.Replace(mgl, @" +", " ").Split(' ');
             string[] okPOS;
             int ika;
@@ -461,8 +470,7 @@ namespace ctn2xigt
         {
             morphemes = new List<SrcMorpheme>();
             StringBuilder builder = new StringBuilder();
-            // A working copy lets the original infix list stay intact for the morpheme record
-            // below.
+            // A working copy lets the original infix list stay intact.
             List<string> tempInfixes = word.infixes.ToList(); // needed so we don't remove the original!
             foreach (string prefix in word.prefixes)
             {
@@ -487,9 +495,9 @@ namespace ctn2xigt
                 {
                     builder.Append(tempInfixes[0]);
                     string temp = glosses[currentIdx];
-                    // This always reads word.infixes[0]. The parser yields at most one root after
-                    // infixes, so only the first root ever has an infix attached.
-                    morphemes.Add(new SrcMorpheme(word.infixes[0], "infix", temp));
+                    // Each root takes the next infix that is left, so a second infix is recorded
+                    // with its own text, as the builder has it.
+                    morphemes.Add(new SrcMorpheme(tempInfixes[0], "infix", temp));
                     tempInfixes.RemoveAt(0);
                     currentIdx++;
                 }

@@ -75,13 +75,15 @@ namespace ctn2xigt.Tests
                 "\\gw akka\n\\mph akka -a\n\\mgl 1sg\n\\eng I.\n\n" +
                 "\\gw akka\n\\mph -a khat\n\\mgl -PST go\n\\ps -gm v\n\\eng I.\n\n" +
                 "\\gw khana\n\\mph kha -n- -a\n\\mgl eat -PROG- -PST\n\\ps v -gm- -gm\n\\eng I.\n\n" +
-                "\\gw akka=ta\n\\mph akka =ta\n\\mgl 1sg =FOC\n\\ps pro =gm\n\\eng I.\n",
+                "\\gw akka=ta\n\\mph akka =ta\n\\mgl 1sg =FOC\n\\ps pro =gm\n\\eng I.\n\n" +
+                "\\gw akka\n\\mph akka -\n\\mgl 1sg -\n\\eng I.\n\n" +
+                "\\mph akka\n\\mgl 1sg\n\\eng I.\n",
                 out XDocument output);
 
-            Assert.Equal(new[] { "i1" }, output.Root.Elements("igt").Select(i => (string)i.Attribute("id")));
+            Assert.Equal(new[] { "i1", "i9" }, output.Root.Elements("igt").Select(i => (string)i.Attribute("id")));
             Assert.Contains("Expected root after infix", printed);
             Assert.Contains("Gloss line length is not equal", printed);
-            Assert.Contains("Skipped 6 igts", printed);
+            Assert.Contains("Skipped 7 igts", printed);
         }
 
         [Fact]
