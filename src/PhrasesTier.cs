@@ -24,7 +24,7 @@ namespace ctn2xigt
 
     class WordsTier : Tier
     {
-        private List<WordTierTtem> itemsList = new List<WordTierTtem>();
+        private List<WordsTierItem> itemsList = new List<WordsTierItem>();
 
         /// <summary>
         /// Splits line on single spaces. Each token gets id + n (counted from 1) and the span
@@ -46,7 +46,7 @@ namespace ctn2xigt
                     i++;
                 }
                 string word = line.Substring(beginIndex, i - beginIndex);
-                itemsList.Add(new WordTierTtem(id + (++wordIDGen), segmentation + "1[" + beginIndex + ":" + i + "]"));                
+                itemsList.Add(new WordsTierItem(id + (++wordIDGen), segmentation + "1[" + beginIndex + ":" + i + "]"));                
             }
             items = itemsList;
         }

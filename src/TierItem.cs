@@ -26,9 +26,9 @@ namespace ctn2xigt
         }
     }
 
-    class WordTierTtem : TierItem
+    class WordsTierItem : TierItem
     {
-        public WordTierTtem(string id, string segmentation)
+        public WordsTierItem(string id, string segmentation)
         {
             attributes.Add(new Attribute("id", id));
             attributes.Add(new Attribute("segmentation", segmentation));
