@@ -19,7 +19,7 @@ namespace ctn2xigt
 
 
             // loop through            
-            int morphemeCount = 1;
+            int wordNumber = 1;
             int removedCount = 0;
             foreach (SrcWord word in srcIGT.words)
             {
@@ -30,7 +30,7 @@ namespace ctn2xigt
                     removedCount++;
                     continue;
                 }
-                string m_ID = Xigt.Constants.W + morphemeCount;
+                string wordID = Xigt.Constants.W + wordNumber;
                 int morphemeSubCount = 1;
                 int currentIndex = 0;
                 foreach (SrcMorpheme morpheme in word.morphemes)
@@ -38,8 +38,8 @@ namespace ctn2xigt
 
                     // the segmentation is "w1[0:12]" where 0:12 is the lengths of the letters
                     int endIndex = currentIndex + morpheme.norm.Trim('-').Trim('=').Length;
-                    string morphemeID = Xigt.Constants.M + morphemeCount + "." + morphemeSubCount;
-                    string segmentation = m_ID + "[" + currentIndex + ":" + endIndex + "]";
+                    string morphemeID = Xigt.Constants.M + wordNumber + "." + morphemeSubCount;
+                    string segmentation = wordID + "[" + currentIndex + ":" + endIndex + "]";
                     itemsList.Add(new MorphemesTierItem(morphemeID, segmentation, morpheme.normgls, morpheme.morphType.ToString()));
 
 
@@ -53,7 +53,7 @@ namespace ctn2xigt
                 // A word with no morphemes does not use up a word number.
                 if (word.morphemes.Count > 0)
                 {
-                    morphemeCount++;
+                    wordNumber++;
                 }
             }
 

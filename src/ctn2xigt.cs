@@ -369,14 +369,13 @@ namespace ctn2xigt
             string[] okWords = gw == null ? new string[0] : Regex.Replace(gw, @" +", " ").Split(' ');
             string[] okGlossWords = Regex.Replace(mgl, @" +", " ").Split(' ');
             string[] okPOS;
-            int ika;
             if (ps == null)
             {
                 // Without a ps line, every gloss position gets "NoPos".
                 okPOS = new string[okGlossWords.Length];
-                for (ika = 0; ika < okGlossWords.Length; ika++)
+                for (int i = 0; i < okGlossWords.Length; i++)
                 {
-                    okPOS[ika] = "NoPos";
+                    okPOS[i] = "NoPos";
                 }
             }
             else
