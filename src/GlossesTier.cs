@@ -28,7 +28,7 @@ namespace ctn2xigt
             int beginIndex = 0;
             int endIndex = 0;            
             List<MorphemesTierItem> morphemesitems = (List<MorphemesTierItem>)(morphemesTier.items);
-            for (int i = 0; i < morphemesitems.Count(); i++)
+            for (int i = 0; i < morphemesitems.Count; i++)
             {
                
                 MorphemesTierItem morpheme_item = morphemesitems[i];
@@ -39,7 +39,7 @@ namespace ctn2xigt
                 // add it to the list
                 this.itemsList.Add(new GlossesTierItem(Xigt.Constants.G + morpheme_item.numericID, 
                                                         Xigt.Constants.M + morpheme_item.numericID, 
-                                                        "n2" + "[" + beginIndex + ":" + endIndex + "]"));
+                                                        "n2[" + beginIndex + ":" + endIndex + "]"));
                 // This skips the single separator character.
                 beginIndex = endIndex + 1;
             }

@@ -20,14 +20,12 @@ namespace ctn2xigt
 
             // loop through            
             int wordNumber = 1;
-            int removedCount = 0;
             foreach (SrcWord word in srcIGT.words)
             {
                 // Punctuation words get no word number, so the w numbers here match the ones in
                 // POS_Tier.
                 if (word.isPunct)
                 {
-                    removedCount++;
                     continue;
                 }
                 string wordID = Xigt.Constants.W + wordNumber;

@@ -41,11 +41,10 @@ namespace ctn2xigt
             for (int i = 0; i < line.Length; i++)
             {
                 int beginIndex = i;
-                while ((i) < line.Length && line[i] != ' ')
+                while (i < line.Length && line[i] != ' ')
                 {
                     i++;
                 }
-                string word = line.Substring(beginIndex, i - beginIndex);
                 itemsList.Add(new WordsTierItem(id + (++wordIDGen), segmentation + "1[" + beginIndex + ":" + i + "]"));                
             }
             items = itemsList;

@@ -72,7 +72,7 @@ namespace ctn2xigt
             {
                 gloss = DEFAULT;
             }
-            else if (delimiters.ToList().Contains(gloss.First()))
+            else if (delimiters.Contains(gloss.First()))
             {
                 gloss = gloss.Substring(1);
             }

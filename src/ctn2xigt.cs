@@ -441,7 +441,7 @@ namespace ctn2xigt
                 // also selects the matching gloss column. Leading and trailing hyphens are trimmed
                 // from the POS tag before it is parsed.
                 int rootPos = bnfWord.roots[0].Item2;
-                readPart = (rootPos >= okPOS.Length) ? "NoPos" : okPOS[bnfWord.roots[0].Item2].Trim('-');
+                readPart = (rootPos >= okPOS.Length) ? "NoPos" : okPOS[rootPos].Trim('-');
                 // Tags that are not POS enum names fall back to NoPOS.
                 bool successPOS = Enum.TryParse<POS>(readPart, out pos);
                 if (!successPOS)
@@ -856,7 +856,7 @@ namespace ctn2xigt
                 // Word numbers are 1-based, so the code subtracts 1. A span "[b:e]" uses an end
                 // that is exclusive when it equals the word length and inclusive otherwise. For
                 // example, "w2[0:3]" on the word "abc" is turned into 0..2.
-                Match match = Regex.Match(segmentation, @"" + Xigt.Constants.W + "([0-9]+)\\[([0-9]+):([0-9]+)\\]"); // phrases are 1 based, as are morphemes, characters are 0 based though
+                Match match = Regex.Match(segmentation, Xigt.Constants.W + "([0-9]+)\\[([0-9]+):([0-9]+)\\]"); // phrases are 1 based, as are morphemes, characters are 0 based though
                 int wordIdx = Int32.Parse(match.Groups[1].Value) - 1;
                 int beginIdx = Int32.Parse(match.Groups[2].Value);
                 int endIdx = Int32.Parse(match.Groups[3].Value);
