@@ -396,7 +396,6 @@ namespace ctn2xigt
 
             List<string> glossWords = okGlossWords.ToList();
             List<string> morphemes = okMorphemes.ToList();
-            List<string> okPOSList = okPOS.ToList();
 
             // The lone hyphens are removed only for this count check. buildSegmentedWord still
             // gets the raw okGlossWords and steps over the hyphens itself.
@@ -570,7 +569,7 @@ namespace ctn2xigt
             // idx is read before fetchToken moves it, so it is the root's 0-based position among
             // the space-separated tokens. buildWords uses that position to index the POS line.
             int idxBeforePulling = sc.idx;
-            bnf_word.roots.Add(new System.Tuple<string, int>(sc.fetchToken().val, idxBeforePulling));
+            bnf_word.roots.Add(new Tuple<string, int>(sc.fetchToken().val, idxBeforePulling));
             bool infix = false;
             while (sc.currentToken != null && sc.currentToken.tok == Token.INFIX)
             {
@@ -583,7 +582,7 @@ namespace ctn2xigt
                 if (sc.currentToken != null && sc.currentToken.tok == Token.ROOT)
                 {
                     idxBeforePulling = sc.idx;
-                    bnf_word.roots.Add(new System.Tuple<string, int>(sc.fetchToken().val, idxBeforePulling));
+                    bnf_word.roots.Add(new Tuple<string, int>(sc.fetchToken().val, idxBeforePulling));
                 }
                 else
                 {
@@ -600,7 +599,7 @@ namespace ctn2xigt
                     idxBeforePulling = sc.idx;
                     // A root after a free hyphen is stored with a leading "-". MorphemesTier trims
                     // that hyphen off when it measures lengths.
-                    bnf_word.roots.Add(new System.Tuple<string, int>("-" + sc.fetchToken().val, idxBeforePulling));
+                    bnf_word.roots.Add(new Tuple<string, int>("-" + sc.fetchToken().val, idxBeforePulling));
                 }
                 else
                 {
@@ -621,7 +620,7 @@ namespace ctn2xigt
         public List<string> prefixes = new List<string>();
         public List<string> suffixes = new List<string>();
         public List<string> infixes = new List<string>();
-        public List<System.Tuple<string, int>> roots = new List<System.Tuple<string, int>>(); // int is index
+        public List<Tuple<string, int>> roots = new List<Tuple<string, int>>(); // int is index
 
         public BNFWord() { }
 
